@@ -1,0 +1,24 @@
+using UnityEngine;
+
+
+[ExecuteInEditMode]
+[RequireComponent (typeof (WaterBase))]
+public class Displace : MonoBehaviour {
+	
+	public void Awake () {
+        if (this.enabled)
+            this.OnEnable();
+        else
+            this.OnDisable();
+	}
+		
+	public void OnEnable () {
+		Shader.EnableKeyword("WATER_VERTEX_DISPLACEMENT_ON");
+		Shader.DisableKeyword("WATER_VERTEX_DISPLACEMENT_OFF");
+	}
+	
+	public void OnDisable () {
+		Shader.EnableKeyword("WATER_VERTEX_DISPLACEMENT_OFF");		
+		Shader.DisableKeyword("WATER_VERTEX_DISPLACEMENT_ON");		
+	}
+}

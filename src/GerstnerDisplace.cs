@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[RequireComponent (typeof (WaterBase))]
+[ExecuteInEditMode]
+public class GerstnerDisplace : Displace {
+}

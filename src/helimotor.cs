@@ -1,0 +1,18 @@
+/*
+ * Component with no behaviour; its Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class helimotor : MonoBehaviour {
+
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

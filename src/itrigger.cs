@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface itrigger {
+    void ontrigger(Collision col);
+}

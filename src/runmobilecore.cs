@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class runmobilecore : MonoBehaviour
+{
+
+
+    // Use this for initialization
+    void Start()
+    {
+		if (FindObjectOfType<CallAirpush> () != null) {
+			return;
+
+		}
+        UnityAndroid.MobilecoreUserProperties mMobilecoreUserProperties = new UnityAndroid.MobilecoreUserProperties();
+        mMobilecoreAndroid = new UnityAndroid.MobilecoreAndroid("YOUR_MOBILECORE_DEV_HASH", 0, this.gameObject, mMobilecoreUserProperties, new string[] { "INTERSTITIAL", "DIRECT_TO_MARKET", "STICKEEZ" });
+        mMobilecoreAndroid.ShowInterstitial();
+
+    }
+    public static UnityAndroid.MobilecoreAndroid mMobilecoreAndroid { get; set; }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
