@@ -56,7 +56,7 @@ public class handleinput : MonoBehaviour {
 		Transform canim=GameObject.FindGameObjectWithTag("Player").transform;
 		canim.position=new Vector3(canim.position.x,canim.position.y+3,canim.position.z);
 		canim.GetComponent<Rigidbody>().velocity=Vector3.zero;
-		canim.rotation=Quaternion.EulerAngles(0,canim.rotation.eulerAngles.y,0);
+		canim.rotation=Quaternion.Euler(0,canim.rotation.eulerAngles.y,0);
 	}
 	public void down(string kim){
 	switch (kim) {

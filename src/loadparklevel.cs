@@ -26,12 +26,12 @@ public class loadparklevel : MonoBehaviour {
 		GameObject bolumayar=parkinginput.bolumayarlari();
 		newscenesettings settings=bolumayar.GetComponent<newscenesettings>();
 		if(!settings.settings.ContainsKey("level")){
-			settings.settings.Add("level",level);
+			settings.settings.Add("level",level.ToString());
 		}
 		else {
-		settings.settings["level"]=level;
+		settings.settings["level"]=level.ToString();
 		}
-		settings.settings.Add("accel",accel.ToString());
+		settings.set("accel",accel.ToString());
 		bolumayar.AddComponent<dontdeleteonload>();
 		GameObject canim2=Instantiate(Resources.Load("loading") as GameObject) as GameObject;
 		canim2.transform.parent=GameObject.FindObjectOfType<Canvas>().transform;
@@ -66,7 +66,7 @@ public class loadparklevel : MonoBehaviour {
 		else {
 		settings.settings["level"]=level;
 		}
-		settings.settings.Add("accel",accel.ToString());
+		settings.set("accel",accel.ToString());
 		bolumayar.AddComponent<dontdeleteonload>();
 		GameObject canim2=Instantiate(Resources.Load("loading") as GameObject) as GameObject;
 		canim2.transform.parent=GameObject.FindObjectOfType<Canvas>().transform;

@@ -1,0 +1,13 @@
+// Stand-in for the MobileCore ad SDK's Unity bridge. There is no ad server: nothing is shown.
+using UnityEngine;
+
+namespace UnityAndroid
+{
+	public class MobilecoreUserProperties { }
+
+	public class MobilecoreAndroid
+	{
+		public MobilecoreAndroid(string devHash, int logLevel, GameObject listener, MobilecoreUserProperties properties, string[] adUnits) { }
+		public void ShowInterstitial() { Debug.Log("MobileCore: interstitial asked for"); }
+	}
+}
