@@ -137,12 +137,12 @@ public class handleinput : MonoBehaviour {
 		gidecek.SendMessage("repaircar");
 	}
 	public void setaccel(string val){
-		settings.settings.Add("accel",val);
+		settings.set("accel",val);
 		getactivable(5).SetActive(false);
 		getactivable(6).SetActive(true);
 		}
 	public void setaccelactive(string val){
-		settings.settings.Add("accel",val.Split('-')[0]);
+		settings.set("accel",val.Split('-')[0]);
 		byte x=byte.Parse(val.Split('-')[1]);
 		getactivable(x).SetActive(false);
 		getactivable(((byte)(x+1))).SetActive(true);

@@ -295,6 +295,8 @@ namespace UnityEngine
 		void Update()
 		{
 			if (playing != null) playing.time += playing.speed * Time.deltaTime;
+			// Past either end the clip stops and is rewound, as a clip that plays once does.
+			if (playing != null && (playing.time < 0 || playing.time > playing.length)) { playing.time = 0; playing = null; }
 		}
 	}
 
