@@ -216,7 +216,7 @@ namespace UnityEngine
 		{
 			Vector3 p = transform.position;
 			var r = new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
-			return enabled && r.Contains(screen);
+			return r.Contains(screen);
 		}
 	}
 
