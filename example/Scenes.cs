@@ -40,6 +40,7 @@ public static class Scenes
 			go.AddComponent<Rigidbody>().mass = 1000;
 			go.AddComponent<BoxCollider>().size = new Vector3(2, 1, 4);
 			go.AddComponent<MeshFilter>().sharedMesh = Box(new Vector3(2, 1, 4));
+			go.AddComponent<carDamage>();
 			go.AddComponent<AudioSource>();
 			for (int i = 0; i < 4; i++)
 			{
@@ -111,8 +112,8 @@ public static class Scenes
 		level.GetComponent<Button>().onClick.AddListener(load.load);
 	}
 
-	// Scene 1: a level. The Canvas holds handleinput and its panels (activables 0 to 17),
-	// "createmap" builds the map.
+	// Scene 1: a level. The Canvas holds handleinput, its panels (activables 0 to 17; 17 is the
+	// stars' backdrop) and the pedals; "createmap" builds the map.
 	static void Game()
 	{
 		var canvas = CameraAndCanvas();
@@ -121,9 +122,11 @@ public static class Scenes
 		{
 			var panel = Ui("panel" + i, canvas.transform);
 			panel.AddComponent<activable>().type = i;
+			if (i == 17) panel.AddComponent<Image>();
 			if (i == 17) for (int s = 0; s < 3; s++) Ui("star" + s, panel.transform).AddComponent<Image>();
 			panel.SetActive(i != 0 && i != 12 && i != 13);
 		}
+		foreach (var pedal in new[] { "gas", "brake", "handbrake" }) Ui(pedal, canvas.transform).AddComponent<inputgelcek>().downangle = 20;
 		var map = new GameObject("createmap").AddComponent<MapParser>();
 		map.engel = engel;
 		map.parkingspot = parkingspot;

@@ -36,7 +36,7 @@ public class carDamage : MonoBehaviour {
 	  {
 	  
 		for(int i=0;i<coll.contacts.Length;i++){
-		  Vector3 contactPoint = coll.contacts[0].point;
+		  Vector3 contactPoint = coll.contacts[i].point;
 		  Vector3 colRelVelo = coll.relativeVelocity;
 		  can += coll.relativeVelocity.magnitude;
 		  Vector3 vecToOrgin = transform.position - contactPoint;
@@ -45,7 +45,7 @@ public class carDamage : MonoBehaviour {
 		  // Impact speed times the cosine between the contact normal and the direction to this
 		  // object's centre; with speed 15 straight at the centre and maxCollPower 30, the force
 		  // is 15/30 = 0.5.
-		  float forcePerScale = colRelVelo.magnitude * Vector3.Dot(coll.contacts[0].normal, vecToOrgin.normalized);
+		  float forcePerScale = colRelVelo.magnitude * Vector3.Dot(coll.contacts[i].normal, vecToOrgin.normalized);
 		  
 		  OnMeshForce(contactPoint, Mathf.Clamp01(forcePerScale/maxCollPower));
 		}

@@ -66,6 +66,25 @@ namespace UnityEngine
 			EventSystems.ExecuteEvents.Execute<EventSystems.IPointerClickHandler>(go, new EventSystems.PointerEventData(), (h, e) => h.OnPointerClick(e));
 		}
 
+		// The pointer pressed on the object, or let go of it (which also ends a drag).
+		public static void Press(GameObject go, bool down)
+		{
+			var e = new EventSystems.PointerEventData();
+			if (down) EventSystems.ExecuteEvents.Execute<EventSystems.IPointerDownHandler>(go, e, (h, d) => h.OnPointerDown(d));
+			else
+			{
+				EventSystems.ExecuteEvents.Execute<EventSystems.IPointerUpHandler>(go, e, (h, d) => h.OnPointerUp(d));
+				EventSystems.ExecuteEvents.Execute<EventSystems.IEndDragHandler>(go, e, (h, d) => h.OnEndDrag(d));
+			}
+		}
+
+		// A drag on the object: it begins at the first screen point and moves through the others.
+		public static void Drag(GameObject go, params Vector2[] at)
+		{
+			EventSystems.ExecuteEvents.Execute<EventSystems.IBeginDragHandler>(go, new EventSystems.PointerEventData { position = at[0] }, (h, d) => h.OnBeginDrag(d));
+			foreach (var p in at.Skip(1)) EventSystems.ExecuteEvents.Execute<EventSystems.IDragHandler>(go, new EventSystems.PointerEventData { position = p }, (h, d) => h.OnDrag(d));
+		}
+
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => g.live).ToList(); }
 
 		internal static Type TypeByName(string name)
@@ -97,11 +116,13 @@ namespace UnityEngine
 			while (Time.timeScale > 0 && fixedLeft >= Time.fixedDeltaTime)
 			{
 				fixedLeft -= Time.fixedDeltaTime;
-				Time.time = now + Time.deltaTime - fixedLeft;
+				Time.time = now + dt * Time.timeScale - fixedLeft;
+				Time.deltaTime = Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
 				Physics.Step(Time.fixedDeltaTime);
 				Starts();
 			}
+			Time.deltaTime = dt * Time.timeScale;
 			Time.time = now + Time.deltaTime;
 			Broadcast("Update");
 			foreach (var b in objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())

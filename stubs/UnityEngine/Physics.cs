@@ -187,6 +187,7 @@ namespace UnityEngine
 			{
 				if (c.isTrigger) continue;
 				Bounds b = c.bounds;
+				if (b.Contains(origin)) continue; // a ray that starts inside a box does not hit it
 				if (!Slab(origin, dir, b, out float d, out Vector3 n) || d > max) continue;
 				hits.Add(new RaycastHit { point = origin + dir * d, normal = n, distance = d, collider = c });
 			}
@@ -240,13 +241,16 @@ namespace UnityEngine
 		{
 			foreach (var rb in Object.FindObjectsOfType<Rigidbody>()) rb.Step(dt);
 			var cols = All();
+			var boxes = cols.Select(c => c.bounds).ToList();
+			var bodies = cols.Select(c => c.attachedRigidbody).ToList();
 			var now = new HashSet<(Collider, Collider)>();
+			var hits = new Dictionary<(Component, Component), List<ContactPoint>>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
 					Collider a = cols[i], b = cols[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if (ra == null && rb == null || ra == rb || !a.bounds.Intersects(b.bounds)) continue;
+					Rigidbody ra = bodies[i], rb = bodies[j];
+					if (ra == null && rb == null || ra == rb || !boxes[i].Intersects(boxes[j])) continue;
 					now.Add((a, b));
 					bool fresh = !touching.Contains((a, b));
 					if (a.isTrigger || b.isTrigger)
@@ -256,19 +260,25 @@ namespace UnityEngine
 					}
 					else if (fresh)
 					{
-						Vector3 rel = (ra ? ra.velocity : Vector3.zero) - (rb ? rb.velocity : Vector3.zero);
-						Bounds ab = a.bounds, bb = b.bounds;
+						Bounds ab = boxes[i], bb = boxes[j];
 						Vector3 p = (Vector3.Max(ab.min, bb.min) + Vector3.Min(ab.max, bb.max)) / 2;
-						Tell(a, "OnCollisionEnter", Hit(b, a, rel, p, (ab.center - bb.center).normalized));
-						Tell(b, "OnCollisionEnter", Hit(a, b, -rel, p, (bb.center - ab.center).normalized));
+						// One collision for each pair of bodies (or lone colliders), a contact for each pair of boxes.
+						Component ka = (Component)ra ?? a, kb = (Component)rb ?? b;
+						if (hits.ContainsKey((kb, ka))) (a, b, ka, kb, ab, bb) = (b, a, kb, ka, bb, ab);
+						if (!hits.TryGetValue((ka, kb), out var list)) hits[(ka, kb)] = list = new List<ContactPoint>();
+						list.Add(new ContactPoint { point = p, normal = (ab.center - bb.center).normalized, thisCollider = a, otherCollider = b });
 					}
 				}
 			touching = now;
-		}
-
-		static Collision Hit(Collider other, Collider self, Vector3 rel, Vector3 p, Vector3 n)
-		{
-			return new Collision { collider = other, relativeVelocity = rel, contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = self, otherCollider = other } } };
+			foreach (var list in hits.Values)
+			{
+				Collider a = list[0].thisCollider, b = list[0].otherCollider;
+				Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+				Vector3 rel = (ra ? ra.velocity : Vector3.zero) - (rb ? rb.velocity : Vector3.zero);
+				var back = list.Select(c => new ContactPoint { point = c.point, normal = -c.normal, thisCollider = c.otherCollider, otherCollider = c.thisCollider });
+				Tell(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = rel, contacts = list.ToArray() });
+				Tell(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = -rel, contacts = back.ToArray() });
+			}
 		}
 
 		static void Tell(Collider c, string m, object arg)
