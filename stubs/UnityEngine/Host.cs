@@ -30,7 +30,8 @@ namespace UnityEngine
 			opened.Clear(); quit = false;
 			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
 			Input.Clear();
-			Screen.width = 1280; Screen.height = 720;
+			Screen.width = 1280; Screen.height = 720; Screen.lockCursor = false;
+			AudioSource.played.Clear(); AudioListener.pause = false;
 			Application.loadedLevel = 0;
 			Application.dataPath = prefsFolder;
 			PlayerPrefs.Open(Path.Combine(prefsFolder, "prefs.txt"));

@@ -210,7 +210,7 @@ namespace UnityEngine
 		public Component AddComponent(Type t)
 		{
 			var c = Attach(t);
-			if (live) foreach (var b in components.OfType<Behaviour>().ToList()) b.Wake();
+			if (live) foreach (var b in components.OfType<Behaviour>().Where(b => !b.awoken).ToList()) b.Wake();
 			return c;
 		}
 
