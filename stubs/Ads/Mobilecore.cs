@@ -8,6 +8,8 @@ namespace UnityAndroid
 	public class MobilecoreAndroid
 	{
 		public MobilecoreAndroid(string devHash, int logLevel, GameObject listener, MobilecoreUserProperties properties, string[] adUnits) { }
-		public void ShowInterstitial() { Debug.Log("MobileCore: interstitial asked for"); }
+		// Host side: how many interstitials were asked for in this run.
+		public static int interstitials;
+		public void ShowInterstitial() { interstitials++; Debug.Log("MobileCore: interstitial asked for"); }
 	}
 }

@@ -236,6 +236,7 @@ namespace UnityEngine
 	public static class GL
 	{
 		public static bool wireframe;
+		static GL() { Host.HostReset += () => wireframe = false; }
 	}
 
 	public static class RenderSettings

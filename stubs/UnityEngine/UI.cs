@@ -72,6 +72,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
+	[RequireComponent(typeof(RectTransform))]
 	public class Canvas : Behaviour
 	{
 		public float scaleFactor = 1;
