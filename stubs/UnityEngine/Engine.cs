@@ -11,10 +11,8 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1;
-		public static int frameCount { get; internal set; }
 	}
 
 	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1, Mouse2 }
@@ -56,7 +54,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int def) { return ints.TryGetValue(key, out var v) ? v : def; }
 		public static void SetInt(string key, int v) { ints[key] = v; }
-		public static bool HasKey(string key) { return ints.ContainsKey(key); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(file));

@@ -28,7 +28,7 @@ namespace UnityEngine
 			objects.Clear(); destroys.Clear(); coroutines.Clear(); scenes.Clear();
 			pendingLevel = null; pendingName = null; fixedLeft = 0;
 			opened.Clear(); quit = false;
-			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			Input.Clear();
 			Screen.width = 1280; Screen.height = 720; Screen.lockCursor = false;
 			AudioSource.played.Clear(); AudioListener.pause = false;
@@ -108,8 +108,6 @@ namespace UnityEngine
 
 		public static void Frame(float dt = 1 / 60f)
 		{
-			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Starts();
 			fixedLeft += Time.deltaTime;

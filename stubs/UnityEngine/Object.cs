@@ -108,7 +108,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.kept = true;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-		public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] FindObjectsOfType(Type t)
 		{
@@ -238,9 +237,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Host.Live().FirstOrDefault(g => g.name == name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Host.Live().FirstOrDefault(g => g.tag == tag); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.Live().Where(g => g.tag == tag).ToArray(); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string method) { SendMessage(method, null); }
 		public void SendMessage(string method, object value)
@@ -341,7 +338,6 @@ namespace UnityEngine
 		public void Invoke(string method, float time) { invokes.Add((method, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.name == method); }
-		public bool IsInvoking(string method) { return invokes.Any(i => i.name == method); }
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var co = new Coroutine { owner = this, routine = routine };
@@ -354,8 +350,6 @@ namespace UnityEngine
 			var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-		public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
-		public static void print(object o) { Debug.Log(o); }
 	}
 
 	public class YieldInstruction { }

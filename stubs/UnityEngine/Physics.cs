@@ -12,13 +12,11 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode m) { velocity += Change(f, m); }
 		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode m) { angularVelocity += Change(t, m); }
-		public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
 		public void AddForceAtPosition(Vector3 f, Vector3 p) { AddForceAtPosition(f, p, ForceMode.Force); }
 		public void AddForceAtPosition(Vector3 f, Vector3 p, ForceMode m)
 		{
@@ -48,7 +46,6 @@ namespace UnityEngine
 		}
 		internal void Step(float dt)
 		{
-			if (isKinematic) return;
 			velocity *= Mathf.Clamp01(1 - drag * dt);
 			angularVelocity *= Mathf.Clamp01(1 - angularDrag * dt);
 			transform.position += velocity * dt;
@@ -83,13 +80,6 @@ namespace UnityEngine
 		internal override Bounds Local() { return new Bounds(center, size); }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		internal override Bounds Local() { return new Bounds(center, Vector3.one * radius * 2); }
-	}
-
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
@@ -104,7 +94,7 @@ namespace UnityEngine
 	{
 		public Vector3 point, normal;
 		public Collider collider;
-		public float sidewaysSlip, forwardSlip;
+		public float sidewaysSlip;
 	}
 
 	public class WheelCollider : Collider
@@ -112,7 +102,6 @@ namespace UnityEngine
 		public float radius = 0.5f, suspensionDistance = 0.3f, motorTorque, brakeTorque, steerAngle, mass = 20;
 		public Vector3 center;
 		internal override Bounds Local() { return new Bounds(center, Vector3.one * radius * 2); }
-		public bool isGrounded { get { return GetGroundHit(out _); } }
 		// A ray down from the wheel, within its radius and suspension, that does not hit its own body.
 		public bool GetGroundHit(out WheelHit hit)
 		{
@@ -127,7 +116,6 @@ namespace UnityEngine
 				{
 					Vector3 v = body.velocity + Vector3.Cross(body.angularVelocity, o - body.worldCenterOfMass);
 					hit.sidewaysSlip = Vector3.Dot(v, transform.right);
-					hit.forwardSlip = Vector3.Dot(v, transform.forward);
 				}
 				return true;
 			}
@@ -169,7 +157,6 @@ namespace UnityEngine
 	public class HingeJoint : Component
 	{
 		public JointMotor motor;
-		public bool useMotor;
 	}
 
 	public static class Physics

@@ -40,7 +40,6 @@ namespace UnityEngine
 		Material[] mats = new Material[0];
 		bool own;
 		public Material sharedMaterial { get { return mats.FirstOrDefault(); } set { mats = new[] { value }; own = false; } }
-		public Material[] sharedMaterials { get { return mats; } set { mats = value; own = false; } }
 		// The first use gives this renderer copies of its materials, as the engine does.
 		public Material[] materials
 		{
@@ -144,10 +143,8 @@ namespace UnityEngine
 	{
 		Vector3[] verts = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
-		public int[] triangles = new int[0];
 		public Bounds bounds;
 		public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = (Vector3[])value.Clone(); } }
-		public int vertexCount { get { return verts.Length; } }
 		public void RecalculateBounds()
 		{
 			if (verts.Length == 0) { bounds = default; return; }
@@ -155,21 +152,18 @@ namespace UnityEngine
 			foreach (var v in verts) b.Encapsulate(v);
 			bounds = b;
 		}
-		public void RecalculateNormals() { }
-		internal Mesh Copy() { var m = new Mesh { name = name, verts = verts, uv = (Vector2[])uv.Clone(), triangles = (int[])triangles.Clone(), bounds = bounds }; return m; }
+		internal Mesh Copy() { var m = new Mesh { name = name, verts = verts, uv = (Vector2[])uv.Clone(), bounds = bounds }; return m; }
 		// Each entry's vertices placed by its matrix, one after another; entries with no mesh left out.
 		public void CombineMeshes(CombineInstance[] parts)
 		{
-			var v = new List<Vector3>(); var u = new List<Vector2>(); var t = new List<int>();
+			var v = new List<Vector3>(); var u = new List<Vector2>();
 			foreach (var p in parts)
 			{
 				if (p.mesh == null) continue;
-				int o = v.Count;
 				v.AddRange(p.mesh.verts.Select(x => p.transform.MultiplyPoint(x)));
 				u.AddRange(p.mesh.uv);
-				t.AddRange(p.mesh.triangles.Select(i => i + o));
 			}
-			verts = v.ToArray(); uv = u.ToArray(); triangles = t.ToArray();
+			verts = v.ToArray(); uv = u.ToArray();
 			RecalculateBounds();
 		}
 	}
@@ -252,11 +246,11 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float pitch = 1, volume = 1;
-		public bool mute, loop, playOnAwake = true;
+		public float pitch = 1;
+		public bool mute;
 		float until = -1;
 		public static List<AudioClip> played = new List<AudioClip>();
-		public bool isPlaying { get { return until >= 0 && (loop || Time.time < until); } }
+		public bool isPlaying { get { return until >= 0 && Time.time < until; } }
 		public void Play() { if (clip != null) { until = Time.time + clip.length / Math.Max(Math.Abs(pitch), 0.01f); played.Add(clip); } }
 		public void Stop() { until = -1; }
 		public void PlayOneShot(AudioClip c) { played.Add(c); }
@@ -265,7 +259,6 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static bool pause;
-		public static float volume = 1;
 	}
 
 	public class AnimationState

@@ -20,7 +20,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction a) { calls.Add(a); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (var c in calls.ToList()) c(); }
 		internal override UnityEventBase Copy() { return (UnityEventBase)Activator.CreateInstance(GetType()); }
 	}
@@ -114,9 +113,7 @@ namespace UnityEngine.UI
 	}
 	public class Image : Graphic
 	{
-		public Sprite sprite;
 	}
-	public class Sprite : Object { }
 
 	public class Selectable : UIBehaviour
 	{
