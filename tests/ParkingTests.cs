@@ -46,7 +46,7 @@ public class ParkingTests : World
 	}
 
 	[Fact]
-	public void next_level_and_play_again_load_the_next_and_the_same_level()
+	public void startlevel_next_level_and_play_again_load_the_next_and_the_same_level()
 	{
 		Scenes.StartLevel("1");
 		Host.Frames(12);

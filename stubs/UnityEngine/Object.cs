@@ -115,7 +115,7 @@ namespace UnityEngine
 			foreach (var go in Host.Live())
 			{
 				if (t.IsInstanceOfType(go)) r.Add(go);
-				foreach (var c in go.components) if (t.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) r.Add(c);
+				foreach (var c in go.components) if (t.IsInstanceOfType(c)) r.Add(c);
 			}
 			return r.ToArray();
 		}

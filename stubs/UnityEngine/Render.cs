@@ -14,7 +14,7 @@ namespace UnityEngine
 		public RenderTexture targetTexture;
 		public static Camera current { get; internal set; }
 		public static Camera main { get { return allCameras.FirstOrDefault(c => c.tag == "MainCamera"); } }
-		public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
+		public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray(); } }
 		// Perspective projection by the vertical field of view onto the screen, z the distance ahead.
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
