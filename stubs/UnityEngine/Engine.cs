@@ -33,8 +33,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return held.Contains(k) && !before.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return !held.Contains(k) && before.Contains(k); }
-		public static bool GetKey(string k) { return GetKey(Key(k)); }
-		public static bool GetKeyDown(string k) { return GetKeyDown(Key(k)); }
 		public static bool GetKeyUp(string k) { return GetKeyUp(Key(k)); }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }

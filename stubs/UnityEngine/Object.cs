@@ -25,8 +25,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static Object Instantiate(Object original) { return Clone(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, position, rotation); }
 
@@ -264,13 +262,10 @@ namespace UnityEngine
 		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return _gameObject.GetComponent(t); }
-		public Component GetComponent(string t) { return _gameObject.GetComponent(t); }
 		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string m) { _gameObject.SendMessage(m); }
 		public void SendMessage(string m, object v) { _gameObject.SendMessage(m, v); }
 		public Rigidbody rigidbody { get { return _gameObject.rigidbody; } }
 		public Renderer renderer { get { return _gameObject.renderer; } }
@@ -337,7 +332,6 @@ namespace UnityEngine
 		internal List<(string name, float at)> invokes = new List<(string, float)>();
 		public void Invoke(string method, float time) { invokes.Add((method, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.name == method); }
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var co = new Coroutine { owner = this, routine = routine };

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1, drag, angularDrag = 0.05f;
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
-		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode m) { velocity += Change(f, m); }
 		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode m) { angularVelocity += Change(t, m); }
@@ -23,7 +22,6 @@ namespace UnityEngine
 			AddForce(f, m);
 			AddTorque(Vector3.Cross(p - worldCenterOfMass, f), m);
 		}
-		public void AddExplosionForce(float force, Vector3 at, float radius) { AddExplosionForce(force, at, radius, 0, ForceMode.Force); }
 		public void AddExplosionForce(float force, Vector3 at, float radius, float up, ForceMode m)
 		{
 			Vector3 d = worldCenterOfMass - at;
@@ -203,8 +201,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 dir) { return RaycastAll(origin, dir).Length > 0; }
-		public static bool Raycast(Vector3 origin, Vector3 dir, float max) { return RaycastAll(origin, dir, max).Length > 0; }
 		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit) { return Raycast(origin, dir, out hit, float.PositiveInfinity); }
 		public static bool Raycast(Vector3 origin, Vector3 dir, out RaycastHit hit, float max)
 		{
