@@ -127,6 +127,7 @@ public class handleinput : MonoBehaviour {
 }
 		catch {}
 		Time.timeScale=1;
+		AudioListener.pause=false;
 		GameObject canim=Instantiate(Resources.Load("loading") as GameObject) as GameObject;
 		Money.Save();
 		canim.transform.parent=GameObject.FindObjectOfType<Canvas>().transform;

@@ -98,7 +98,7 @@ public class parkinginput : MonoBehaviour
 
         GameObject bul = bolumayarlari();
         newscenesettings no = bul.GetComponent<newscenesettings>();
-        no.settings.Add("accel", val.Split('-')[0]);
+        no.set("accel", val.Split('-')[0]);
         byte id = byte.Parse(val.Split('-')[1]);
         getactivable(id).SetActive(false);
         getactivable((byte)(id + 1)).SetActive(true);

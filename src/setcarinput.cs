@@ -1,7 +1,8 @@
 /*
  * Drives the car's WheelColliders from the messages that handleinput, the AI and the road cars
- * send: gas, brake, handbrake and setwheel. repaircar puts the dented meshes back, and
- * applyvalues applies the saved sound setting to the car's audio.
+ * send: gas, brake, handbrake and setwheel; each pedal keeps its own brake torque, and a rear wheel
+ * brakes with the larger. repaircar puts the dented meshes back, and applyvalues applies the saved
+ * sound setting to the car's audio, also when the car starts.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -13,6 +14,7 @@ public class setcarinput : MonoBehaviour {
 	public float maxsteer=35;
 	List<MeshFilter> meshes=new List<MeshFilter>();
 	List<Vector3[]> vertices=new List<Vector3[]>();
+	float fren,elfreni;
 
 	void Start () {
 		foreach(carDamage d in GetComponentsInChildren<carDamage>(true)){
@@ -21,6 +23,7 @@ public class setcarinput : MonoBehaviour {
 				vertices.Add(m.mesh.vertices);
 			}
 		}
+		applyvalues();
 	}
 	bool front(WheelCollider w){
 		return transform.InverseTransformPoint(w.transform.position).z>0;
@@ -30,12 +33,16 @@ public class setcarinput : MonoBehaviour {
 			w.motorTorque=v*motortorque;
 	}
 	public void brake(float v){
-		foreach(WheelCollider w in GetComponentsInChildren<WheelCollider>())
-			w.brakeTorque=v*braketorque;
+		fren=v*braketorque;
+		frenle();
 	}
 	public void handbrake(float v){
+		elfreni=v*handbraketorque;
+		frenle();
+	}
+	void frenle(){
 		foreach(WheelCollider w in GetComponentsInChildren<WheelCollider>())
-			if(!front(w)) w.brakeTorque=v*handbraketorque;
+			w.brakeTorque=front(w)?fren:Mathf.Max(fren,elfreni);
 	}
 	public void setwheel(float v){
 		foreach(WheelCollider w in GetComponentsInChildren<WheelCollider>())

@@ -60,6 +60,9 @@ public class DrivingTests : World
 		Host.Press(gas, false);
 		Host.Press(GameObject.Find("handbrake"), true);
 		Assert.Equal(new float[] { 0, 0, 0, 0, 0, 0, 5000, 5000 }, w.Select(x => x.motorTorque).Concat(w.Select(x => x.brakeTorque)));
+		Host.Press(GameObject.Find("brake"), true);
+		Host.Press(GameObject.Find("handbrake"), false);
+		Assert.All(w, x => Assert.Equal(3000, x.brakeTorque));
 
 		var canvas = GameObject.Find("Canvas").transform;
 		var wheel = Scenes.Ui("wheel", canvas);
@@ -256,6 +259,8 @@ public class DrivingTests : World
 		Host.Frames(110);
 		Assert.Equal(-1500, chaser[0].motorTorque);
 		Assert.Equal(-Aim(Vector3.zero, player.transform.position), chaser[0].steerAngle, 3);
+		Host.Frames(100);
+		Assert.Equal(1500, chaser[0].motorTorque);
 	}
 
 	[Fact]
@@ -291,6 +296,8 @@ public class DrivingTests : World
 		road.dusmanlar = new[] { enemy };
 		road.takipedilcek = car.transform;
 		road.olusturulcak = 5;
+		Host.Frame();
+		Assert.Equal(new[] { false, true, false, false, false }, road.GetComponentsInChildren<Light>().Select(x => x.enabled));
 		Host.Run(10);
 		var tiles = road.GetComponentsInChildren<isiklar>();
 		Assert.Equal(5, tiles.Length);

@@ -38,21 +38,13 @@ public class MenuTests : World
 		Assert.Equal(24, b.Length);
 		Assert.Equal("24", Label(b[23]));
 		Assert.True(Open(b[0]));
+		Assert.False(Open(b[1]));
 		Assert.Equal(new[] { Color.white, Color.white, Color.white, Color.gray }, b[0].GetComponentsInChildren<Image>().Select(i => i.color));
 		Object.FindObjectOfType<bolumolustur>().set("1");
 		Assert.Equal("26", Label(b[1]));
 		Assert.Equal("1", Label(b[6]));
 		Assert.True(Open(b[1]));
 		Assert.All(b[1].GetComponentsInChildren<Image>(), i => Assert.Equal(Color.white, i.color));
-	}
-
-	[Fact]
-	public void levelgrid_a_locked_level_button_is_not_interactable()
-	{
-		PlayerPrefs.SetInt("b2", 1);
-		var b = Grid();
-		Assert.True(Open(b[1]));
-		Assert.False(Open(b[2]));
 	}
 
 	[Fact]
@@ -98,6 +90,10 @@ public class MenuTests : World
 		menu.setaccelactive("0-3");
 		Assert.Equal("0", GameObject.Find("bolumayarlari").GetComponent<newscenesettings>().settings["accel"]);
 		Assert.False(menu.getactivable(3).activeSelf);
+		Assert.True(menu.getactivable(4).activeSelf);
+		menu.setit("4-3");
+		menu.setaccelactive("1-3");
+		Assert.Equal("1", GameObject.Find("bolumayarlari").GetComponent<newscenesettings>().settings["accel"]);
 		Assert.True(menu.getactivable(4).activeSelf);
 	}
 
@@ -149,6 +145,8 @@ public class MenuTests : World
 		Assert.False(On(6));
 		Assert.True(On(7));
 		Assert.Equal("1", newscenesettings.GetPref().settings["accel"]);
+		game.setaccel("0");
+		Assert.Equal("0", newscenesettings.GetPref().settings["accel"]);
 		game.rate();
 		game.moregames();
 		Assert.Equal(new[] { "market://details?id=com.example.parking", "market://search?q=pub:\"Sample Studio\"" }, Host.opened);
@@ -158,7 +156,9 @@ public class MenuTests : World
 		Add<Money>("money", Canvas());
 		Host.Frame();
 		Money.AddMoney(7);
+		game.pause();
 		game.loadlevel("0");
+		Assert.False(AudioListener.pause);
 		Assert.Equal(7, PlayerPrefs.GetInt("money"));
 		Assert.Equal(Canvas(), Object.FindObjectOfType<loadlevelnextframe>().transform.parent);
 		Host.Frames(12);
@@ -169,9 +169,10 @@ public class MenuTests : World
 	[Fact]
 	public void settings_toggle_keys_one_instance_and_scene_from_pref()
 	{
+		PlayerPrefs.SetInt("sound", 0);
 		Level();
 		var audio = GameObject.FindGameObjectWithTag("Player").audio;
-		PlayerPrefs.SetInt("sound", 0);
+		Assert.True(audio.mute);
 		var sound = Add<Toggle>("Sound", Canvas());
 		sound.gameObject.AddComponent<savetoggle>();
 		Host.Frame();
@@ -315,6 +316,7 @@ public class MenuTests : World
 		Assert.Equal("$150", text.text);
 		Money.RemMoney(30);
 		Assert.Equal(120, Money.GetMoney());
+		Money.AddMoney(5);
 		Host.Reset(dir);
 		Assert.Equal(120, Money.GetMoney());
 	}

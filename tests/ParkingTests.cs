@@ -59,4 +59,43 @@ public class ParkingTests : World
 		Assert.Equal("2", Object.FindObjectOfType<handleinput>().level);
 		Assert.Equal("1", newscenesettings.GetPref().settings["accel"]);
 	}
+
+	[Fact]
+	public void startlevel_load_with_accel_after_the_menu_chose_controls_then_Loadparklevel()
+	{
+		Scenes.Register();
+		Host.Open(0);
+		var canvas = Object.FindObjectOfType<Canvas>().transform;
+		for (byte i = 3; i <= 4; i++) Scenes.Ui("p" + i, canvas).AddComponent<activable>().type = i;
+		Host.Frame();
+		Object.FindObjectOfType<parkinginput>().setaccelactive("0-3");
+		GameObject.Find("level").GetComponent<loadparklevel>().load(1);
+		Host.Frames(12);
+		var game = Object.FindObjectOfType<handleinput>();
+		Assert.Equal("1", game.level);
+		Assert.Equal(4, Built().Length);
+		Assert.False(game.getactivable(5).activeSelf);
+		game.Loadparklevel("2");
+		Host.Frames(12);
+		Assert.Equal("2", Object.FindObjectOfType<handleinput>().level);
+		Assert.Equal(5, Built().Length);
+	}
+
+	[Fact]
+	public void startlevel_loadlevelnextframe_keeps_the_car_and_sends_it_to_gotopos()
+	{
+		Scenes.Register();
+		Host.Scene(2, "Garage", () => new GameObject("spawn").transform.position = new Vector3(3, 0, 3));
+		Host.Open(0);
+		Host.Frame();
+		var car = GameObject.FindGameObjectWithTag("Player");
+		var load = new GameObject("load").AddComponent<loadlevelnextframe>();
+		load.level = 2;
+		load.dontdelete = true;
+		load.gotopos = "spawn";
+		Host.Frames(12);
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.Same(car, GameObject.FindGameObjectWithTag("Player"));
+		Assert.Equal(new Vector3(3, 0, 3), car.transform.position);
+	}
 }

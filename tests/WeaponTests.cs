@@ -13,10 +13,13 @@ public class WeaponTests : World
 		return g;
 	}
 
-	static Health Target(Vector3 at, string tag = "Untagged")
+	// part: the collider on a child, the body and health on the target.
+	static Health Target(Vector3 at, string tag = "Untagged", bool part = false)
 	{
 		var g = Go("target", at, tag);
-		g.AddComponent<BoxCollider>().size = Vector3.one * 4;
+		var box = g;
+		if (part) (box = Go("part", at)).transform.parent = g.transform;
+		box.AddComponent<BoxCollider>().size = Vector3.one * 4;
 		g.AddComponent<Rigidbody>();
 		return g.AddComponent<Health>();
 	}
@@ -171,7 +174,7 @@ public class WeaponTests : World
 		w.zoomable = true;
 		w.crosshairTexture = new Texture2D(64, 64);
 		w.ShootingSounds = new[] { new AudioClip() };
-		var t = Target(new Vector3(0, 0, 10));
+		var t = Target(new Vector3(0, 0, 10), part: true);
 		Shoot();
 		Host.Frame();
 		Assert.Equal(50, t.HP);

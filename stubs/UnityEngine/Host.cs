@@ -24,7 +24,11 @@ namespace UnityEngine
 		// A fresh world: no objects or scenes, time at zero, no input, preferences in the folder given.
 		public static void Reset(string prefsFolder)
 		{
-			foreach (var go in objects.ToList()) go.destroyed = true;
+			foreach (var go in objects.ToList())
+			{
+				go.destroyed = true;
+				foreach (var c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); destroys.Clear(); coroutines.Clear(); scenes.Clear();
 			pendingLevel = null; pendingName = null; fixedLeft = 0;
 			opened.Clear(); quit = false;

@@ -133,7 +133,7 @@ namespace UnityEngine
 		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
+		public Transform transform { get { return rigidbody ? rigidbody.transform : collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
@@ -142,7 +142,7 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider?.transform; } }
+		public Transform transform { get { return rigidbody ? rigidbody.transform : collider?.transform; } }
 		public Rigidbody rigidbody { get { return collider?.attachedRigidbody; } }
 	}
 
