@@ -142,7 +142,7 @@ public class CombineMeshesAndTextures    : MonoBehaviour
 
 			//get all the meshes and see if there are any static meshes, if so combine them
 			int meshCounter =0;
-			// Sized for every child, but only the entries of static children are filled.
+			// Sized for every child; the static children fill it from the start and it is cut to their count.
 			CombineInstance[] combine = new CombineInstance[objectsToCombine.Length];
 			for (int j = 0; j < objectsToCombine.Length; j++)
 			{
@@ -151,8 +151,8 @@ public class CombineMeshesAndTextures    : MonoBehaviour
                 {
 					
 					meshCounter++;
-					combine[j].mesh = objectsToCombine[j].GetComponent<MeshFilter>().mesh;
-					combine[j].transform = objectsToCombine[j].transform.localToWorldMatrix;
+					combine[meshCounter-1].mesh = objectsToCombine[j].GetComponent<MeshFilter>().mesh;
+					combine[meshCounter-1].transform = objectsToCombine[j].transform.localToWorldMatrix;
                 }
 			}
 
@@ -163,6 +163,7 @@ public class CombineMeshesAndTextures    : MonoBehaviour
 				MeshFilter meshFilter = gameObject.AddComponent<MeshFilter>();
 				MeshRenderer meshRenderer = gameObject.AddComponent<MeshRenderer>();
 				meshFilter.mesh = new Mesh();
+				System.Array.Resize(ref combine, meshCounter);
 				// Each entry's vertices are transformed by its localToWorldMatrix before being
 				// merged into the new mesh.
 				meshFilter.mesh.CombineMeshes(combine);

@@ -70,7 +70,7 @@ public class MissileGuidance : MonoBehaviour
         rigidbody.velocity = transform.forward * speed * Time.fixedDeltaTime;
         if (speed < maxSpeed)
         {
-            speed = speed + (speedFactor * Time.fixedDeltaTime);
+            speed = speed + (speedFactor * Time.deltaTime);
         }
         if (target)
         {
@@ -110,7 +110,7 @@ public class MissileGuidance : MonoBehaviour
             missile.rigidbody.AddForce(sep * 10, ForceMode.Impulse);
 			//Offset the subs from each other right above the rear end of the missile
 
-            if (missile.GetComponent<Explosive>())
+            if (missile.GetComponent<Explosive>() && GetComponent<Explosive>())
             {
                 Explosive x = missile.GetComponent<Explosive>();
                 Explosive l = GetComponent<Explosive>();

@@ -17,6 +17,7 @@ public class Shake : MonoBehaviour
 	}
 	public void StartShaking() //for outside calls
     {
+        StopAllCoroutines();
         shaking = true;
         StartCoroutine(ShakeIt(shakeDistance, duration));
         CancelInvoke();
@@ -27,12 +28,13 @@ public class Shake : MonoBehaviour
     private void StopShaking() //to stop shaking
     {
         shaking = false;
+        transform.localPosition = initialPosition;
     }
     IEnumerator ShakeIt(float strength, float duration)
     {
         if (shaking)
         {
-            transform.localPosition += UnityEngine.Random.insideUnitSphere * strength; //'Shake' is attached to the...
+            transform.localPosition = initialPosition + UnityEngine.Random.insideUnitSphere * strength; //'Shake' is attached to the...
             strength = Mathf.Lerp(strength, 0, Time.deltaTime);
         }
         yield return new WaitForSeconds(delay);

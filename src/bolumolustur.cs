@@ -2,7 +2,7 @@
  * Builds a grid of level buttons from a template and pages through them. Start always unlocks
  * level 1, then creates up to 24 buttons. Each button is enabled only when key b<n> is 1, and star
  * images beyond the count stored in s<n> are greyed. set shifts every button's number by one page
- * and refreshes its lock and stars from the same keys.
+ * (24 levels, or all of them when there are fewer) and refreshes its lock and stars from the same keys.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,7 +16,7 @@ public class bolumolustur : MonoBehaviour {
 	/// </summary>
 	private int sirasi;
 	/// <summary>
-	/// Buttons per page. Start creates min(bolumsayi, 24) buttons, and set moves the labels by this
+	/// Buttons per page. Start creates min(bolumsayi, 24) buttons, and set moves the labels by as
 	/// many levels per step.
 	/// </summary>
 	private int maxbolum=24;
@@ -60,9 +60,9 @@ public class bolumolustur : MonoBehaviour {
         }
          
 		foreach(Transform d in transform){
-			// Each label moves by val*24 and wraps into 1..bolumsayi. With 30 levels, label 20
-			// stepped by +1 becomes 44, and then 44-30 = 14.
-			d.GetComponentInChildren<Text>().text=(int.Parse(d.GetComponentInChildren<Text>().text)+int.Parse(val)*maxbolum).ToString();
+			// Each label moves by val*min(24, bolumsayi) and wraps into 1..bolumsayi. With 30 levels,
+			// label 20 stepped by +1 becomes 44, and then 44-30 = 14.
+			d.GetComponentInChildren<Text>().text=(int.Parse(d.GetComponentInChildren<Text>().text)+int.Parse(val)*Mathf.Min(maxbolum,bolumsayi)).ToString();
 			if(int.Parse(d.GetComponentInChildren<Text>().text)<1) d.GetComponentInChildren<Text>().text=(bolumsayi+int.Parse(d.GetComponentInChildren<Text>().text)).ToString();
 			else if(int.Parse(d.GetComponentInChildren<Text>().text)>bolumsayi)
             d.GetComponentInChildren<Text>().text = (int.Parse(d.GetComponentInChildren<Text>().text) - bolumsayi).ToString();

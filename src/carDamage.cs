@@ -56,8 +56,8 @@ public class carDamage : MonoBehaviour {
    
     public void OnMeshForce(Vector4 originPosAndForce)
     {
-      originPosAndForce = new Vector3(originPosAndForce.x,originPosAndForce.y,originPosAndForce.z);
-      OnMeshForce(originPosAndForce, originPosAndForce.w);
+      Vector3 originPos = new Vector3(originPosAndForce.x,originPosAndForce.y,originPosAndForce.z);
+      OnMeshForce(originPos, originPosAndForce.w);
     }
    
    

@@ -31,7 +31,7 @@ public class checkpark : MonoBehaviour {
 			if(!bc.bounds.Contains(wheel.transform.position))return;
 		}
 		
-		if(other.transform.root.rigidbody && Vector3.Dot(other.transform.root.rigidbody.velocity,other.transform.root.forward) < 0.5f){
+		if(other.transform.root.rigidbody && Mathf.Abs(Vector3.Dot(other.transform.root.rigidbody.velocity,other.transform.root.forward)) < 0.5f){
 			handleinput ourput = FindObjectOfType<handleinput>();
 			
 			ourput.getactivable(11).SetActive(false);

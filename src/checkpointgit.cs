@@ -17,8 +17,8 @@ public class checkpointgit : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Because the index wraps to 0 at childCount-1, the last child is never a target.
-		if(sirasi>=pathlar.childCount-1){
+		// The index wraps to 0 after the last child.
+		if(sirasi>=pathlar.childCount){
 			sirasi=0;
 
 

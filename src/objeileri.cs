@@ -44,7 +44,7 @@ public class objeileri : MonoBehaviour {
 	int getInBounds(int val, object[] array)
 	{
 		if(val < 0)
-			return array.Length-1;
+			return array.Length+val;
 		if (val >= array.Length)
 			return 0;
 		

@@ -15,7 +15,7 @@ public class runitalways : MonoBehaviour
 
         UnityAndroid.MobilecoreUserProperties mMobilecoreUserProperties = new UnityAndroid.MobilecoreUserProperties();
         mMobilecoreAndroid = new UnityAndroid.MobilecoreAndroid("YOUR_MOBILECORE_DEV_HASH", 0, this.gameObject, mMobilecoreUserProperties, new string[] { "INTERSTITIAL", "DIRECT_TO_MARKET", "STICKEEZ" });
-        if (sayisi % 2 == 3)
+        if (sayisi % 2 == 1)
         {
             mMobilecoreAndroid.ShowInterstitial();
         }

@@ -11,7 +11,7 @@ public class selectorinput : MonoBehaviour {
 	}
 
 	public void loadlevel(){
-		Button a = null;
+		Button a = GetComponent<Button>();
 		a.onClick.AddListener(delegate {
 			acc(string.Empty,1);
 		});

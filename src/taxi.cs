@@ -76,7 +76,7 @@ public class taxi : MonoBehaviour,itrigger {
 	/// This object's children serve as the pickup and drop-off points.
 	/// </summary>
 	private Transform getrandom() {
-		return transform.GetChild (Random.Range (0, transform.childCount - 1));
+		return transform.GetChild (Random.Range (0, transform.childCount));
 	}
 	public void ontrigger(Collision col){
 		if(!varmı&&!Camera.main.audio.isPlaying)

@@ -14,7 +14,7 @@ public class usercheckpoint : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(sirasi>=pathlar.childCount-1){
+		if(sirasi>=pathlar.childCount){
 			sirasi=0;
 		}
 		var pathpos=pathlar.GetChild(sirasi).transform.position;
@@ -27,7 +27,7 @@ public class usercheckpoint : MonoBehaviour {
 				else {
 			sirasi++;
 				}
-			checkpoint.position=pathlar.GetChild(sirasi).position;
+			checkpoint.position=pathlar.GetChild(sirasi%pathlar.childCount).position;
 		}
 	}
 }

@@ -14,4 +14,7 @@ public class wireframe : MonoBehaviour {
 	void OnPreRender(){
 		GL.wireframe=true;
 	}
+	void OnPostRender(){
+		GL.wireframe=false;
+	}
 }

@@ -109,6 +109,10 @@ public class DrivingTests : World
 		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 2);
 		Host.Frame(0.02f);
 		Assert.False(game.getactivable(13).activeSelf);
+		car.transform.position = new Vector3(0, 0, 6);
+		car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -2);
+		Host.Frame(0.02f);
+		Assert.False(game.getactivable(13).activeSelf);
 		car.GetComponent<Rigidbody>().velocity = Vector3.zero;
 		Host.Frame(0.02f);
 		Assert.False(game.getactivable(11).activeSelf);

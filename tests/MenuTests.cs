@@ -11,7 +11,7 @@ public class MenuTests : World
 	static Transform Canvas() { return Object.FindObjectOfType<Canvas>().transform; }
 
 	// A level grid of 30 levels: the template is a button with a label and three star images.
-	static Transform[] Grid()
+	static Transform[] Grid(int levels = 30)
 	{
 		var parca = Host.Prefab("parca", g =>
 		{
@@ -21,7 +21,7 @@ public class MenuTests : World
 		});
 		var grid = Add<bolumolustur>("grid", null);
 		grid.parca = parca;
-		grid.bolumsayi = 30;
+		grid.bolumsayi = levels;
 		Host.Frame();
 		return grid.transform.Cast<Transform>().ToArray();
 	}
@@ -57,6 +57,9 @@ public class MenuTests : World
 		Assert.Equal("30", Label(b[23]));
 		Assert.True(Open(b[23]));
 		Assert.False(Open(b[0]));
+		var few = Grid(10);
+		few[0].parent.GetComponent<bolumolustur>().set("1");
+		Assert.Equal(Enumerable.Range(1, 10).Select(i => i.ToString()), few.Select(Label));
 	}
 
 	[Fact]
@@ -254,6 +257,7 @@ public class MenuTests : World
 		Assert.True(Host.quit);
 		Host.Click(GameObject.Find("b"));
 		Assert.Equal(1, Object.FindObjectOfType<loadlevelnextframe>().level);
+		Add<Button>("sel", null).gameObject.AddComponent<selectorinput>().loadlevel();
 	}
 
 	// A showroom of three cars, the first one shown; the player has $500 saved.

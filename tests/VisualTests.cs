@@ -211,19 +211,24 @@ public class VisualTests : World
 		Assert.Equal(new[] { "caps0.png", "caps1.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
 	}
 
+	// Keeps whether wireframe was on when its renderer was drawn.
+	class Wire : MonoBehaviour { public bool on; void OnWillRenderObject() { on = GL.wireframe; } }
+
 	[Fact]
-	public void aids_waypoint_gizmo_and_wireframe_before_its_camera_renders()
+	public void aids_waypoint_gizmo_and_wireframe_while_its_camera_renders()
 	{
 		Add<waypoint>("wp").transform.position = new Vector3(1, 2, 3);
 		var cam = Add<Camera>("cam");
 		cam.enabled = false;
 		cam.gameObject.AddComponent<wireframe>();
+		var seen = Add<MeshRenderer>("seen").gameObject.AddComponent<Wire>();
 		Host.Frame();
 		Assert.Equal((new Vector3(1, 2, 3), 5f), Gizmos.drawn.Single());
-		Assert.False(GL.wireframe);
+		Assert.False(seen.on);
 		cam.enabled = true;
 		Host.Frame();
-		Assert.True(GL.wireframe);
+		Assert.True(seen.on);
+		Assert.False(GL.wireframe);
 	}
 
 	[Fact]
@@ -265,7 +270,7 @@ public class VisualTests : World
 		Object.DestroyImmediate(ads.gameObject);
 		Add<runmobilecore>("mc").gameObject.AddComponent<runitalways>();
 		Host.Frame();
-		Assert.Equal(shown + 1, UnityAndroid.MobilecoreAndroid.interstitials);
+		Assert.Equal(shown + 2, UnityAndroid.MobilecoreAndroid.interstitials);
 		Assert.NotSame(made, runitalways.mMobilecoreAndroid);
 	}
 }

@@ -235,6 +235,7 @@ public class WeaponTests : World
 		Assert.NotEqual(Vector3.zero, Camera.main.transform.position);
 		Host.Run(2);
 		Assert.Equal(0, Count("fx(Clone)"));
+		Assert.Equal(Vector3.zero, Camera.main.transform.position);
 	}
 
 	[Fact]
@@ -322,10 +323,12 @@ public class WeaponTests : World
 	{
 		var s = Go("spawner", new Vector3(50, 0, 0)).AddComponent<ProWeapons.Spawner>();
 		s.prefab = Host.Prefab("enemy", g => g.tag = "Enemy");
-		s.maxAmount = 3; s.maxInterval = 1; s.maxRadius = 5;
+		s.maxAmount = 3; s.maxInterval = 1; s.maxRadius = 5; s.maxScale = 2;
 		Host.Run(8);
 		Assert.Equal(3, s.transform.childCount);
 		Assert.All(s.transform.Cast<Transform>(), e => Assert.InRange(e.position.x, 45, 55));
+		Assert.All(s.transform.Cast<Transform>(), e => Assert.InRange(e.localScale.x, 1, 2));
+		Assert.Contains(s.transform.Cast<Transform>(), e => e.localScale.x > 1);
 		Object.Destroy(s.transform.GetChild(0).gameObject);
 		Host.Run(3);
 		Assert.Equal(3, s.transform.childCount);

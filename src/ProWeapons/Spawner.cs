@@ -44,7 +44,7 @@ namespace ProWeapons
 
 			if (maxScale > 1)
 			{
-				float newScale = Random.Range(1, maxScale);
+				float newScale = Random.Range(1f, maxScale);
 				spawnInstance.transform.localScale = new Vector3(newScale, newScale , newScale);
 			}
 

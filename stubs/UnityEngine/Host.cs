@@ -163,6 +163,7 @@ namespace UnityEngine
 				cam.gameObject.SendMessageQuiet("OnPreRender");
 				foreach (var r in Object.FindObjectsOfType<Renderer>())
 					if (r.enabled) r.gameObject.SendMessageQuiet("OnWillRenderObject");
+				cam.gameObject.SendMessageQuiet("OnPostRender");
 				Camera.current = null;
 			}
 			Broadcast("OnGUI");

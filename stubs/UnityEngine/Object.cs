@@ -332,6 +332,7 @@ namespace UnityEngine
 		internal List<(string name, float at)> invokes = new List<(string, float)>();
 		public void Invoke(string method, float time) { invokes.Add((method, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
+		public void StopAllCoroutines() { foreach (var co in Host.coroutines) if (co.owner == this) co.done = true; }
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var co = new Coroutine { owner = this, routine = routine };
