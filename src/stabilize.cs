@@ -22,8 +22,8 @@ public class stabilize : MonoBehaviour {
 	void FixedUpdate () {
 	    // Predicts up after the current spin; AngleAxis takes degrees, so angular speed is
 	    // converted and scaled by stability/speed.
-	    Vector3 vector3 = Quaternion.AngleAxis(rigidbody.angularVelocity.magnitude * 57.29578f * stability / speed, rigidbody.angularVelocity) * transform.up;
-	    Vector3 vector31 = Vector3.Cross(vector3, Vector3.up);
-	    rigidbody.AddTorque(vector31 * speed * speed);
+	    Vector3 up = Quaternion.AngleAxis(rigidbody.angularVelocity.magnitude * Mathf.Rad2Deg * stability / speed, rigidbody.angularVelocity) * transform.up;
+	    Vector3 dir = Vector3.Cross(up, Vector3.up);
+	    rigidbody.AddTorque(dir * speed * speed);
 	}
 }
