@@ -248,8 +248,8 @@ public class Weapon : MonoBehaviour
 
                         if (hit.rigidbody) //if the hit object moves..
                         {
-                            Vector3 forceDireciton = new Vector3(Force * transform.forward.x, Force * transform.forward.y, Force * transform.forward.z);
-                            hit.rigidbody.AddForceAtPosition(forceDireciton, hit.point); //basically add force to that direction
+                            Vector3 forceDirection = new Vector3(Force * transform.forward.x, Force * transform.forward.y, Force * transform.forward.z);
+                            hit.rigidbody.AddForceAtPosition(forceDirection, hit.point); //basically add force to that direction
                         }
 
 

@@ -32,16 +32,16 @@ public class checkpark : MonoBehaviour {
 		}
 		
 		if(other.transform.root.rigidbody && Mathf.Abs(Vector3.Dot(other.transform.root.rigidbody.velocity,other.transform.root.forward)) < 0.5f){
-			handleinput ourput = FindObjectOfType<handleinput>();
+			handleinput input = FindObjectOfType<handleinput>();
 			
-			ourput.getactivable(11).SetActive(false);
-			ourput.getactivable(13).SetActive(true);
+			input.getactivable(11).SetActive(false);
+			input.getactivable(13).SetActive(true);
 			
 			// Integer division: carpma 0–2 gives 3, 3–5 gives 2 and 9 gives 0.
 			int yildiz = 3-FindObjectOfType<crashcounter>().carpma/3;
 			int dd = 0;
 			
-			foreach(Image g in ourput.getactivable(17).GetComponentsInChildren<Image>()){
+			foreach(Image g in input.getactivable(17).GetComponentsInChildren<Image>()){
 				
 				// Images with an index above yildiz turn gray, so yildiz 2 keeps indices 0–2
 				// coloured.
@@ -52,10 +52,10 @@ public class checkpark : MonoBehaviour {
 				dd++;
 			}
 			
-			PlayerPrefs.SetInt("b" + (int.Parse(ourput.level)+1).ToString(),1);
-			PlayerPrefs.SetInt("s" + ourput.level,yildiz);
-			ourput.up("gas");
-			ourput.up("brake");
+			PlayerPrefs.SetInt("b" + (int.Parse(input.level)+1).ToString(),1);
+			PlayerPrefs.SetInt("s" + input.level,yildiz);
+			input.up("gas");
+			input.up("brake");
 			
 			
 			

@@ -25,8 +25,8 @@ public class testai:MonoBehaviour {
 	
 	void Update()
 	{
-		var southandwest=rigidbody.velocity.magnitude;
-		if(southandwest<3){
+		var hiz=rigidbody.velocity.magnitude;
+		if(hiz<3){
 		yavassure+=0.1f;
 		}
 		else if(yavassure>0){
