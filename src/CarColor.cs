@@ -15,6 +15,6 @@ public class CarColor : MonoBehaviour {
 	
 	void Update () 
 	{
-		carRenderer.transform.renderer.materials[0].color = carColor;
+		carRenderer.materials[0].color = carColor;
 	}
 }

@@ -142,7 +142,7 @@ public class MissileGuidance : MonoBehaviour
     {
         if (target && lockedTexture && Vector3.Dot(owner.forward, target.transform.position - owner.position) > 0)
         {
-            Vector3 screenPos = Camera.main.camera.WorldToScreenPoint(target.transform.position);
+            Vector3 screenPos = Camera.main.WorldToScreenPoint(target.transform.position);
 
             Rect screenRect = new Rect(0f, 0f, Screen.width, Screen.height);
             if (screenRect.Contains(screenPos))

@@ -108,7 +108,7 @@ public class Weapon : MonoBehaviour
 
         audioSource = gameObject.AddComponent<AudioSource>(); //to add the audio source to the weapon - Shooting Sound
 
-        initFOV = Camera.main.camera.fieldOfView; //iniitial field of view
+        initFOV = Camera.main.fieldOfView; //iniitial field of view
 
         if (weaponType == WeaponType.Rifle || weaponType == WeaponType.GatlingGun) //For spray weapons
         {
@@ -148,12 +148,12 @@ public class Weapon : MonoBehaviour
 			if (Input.GetMouseButtonUp(1))
 			{
                     
-				 Camera.main.camera.fieldOfView = initFOV;
+				 Camera.main.fieldOfView = initFOV;
 			}
 			
 			else if (Input.GetMouseButton(1))
 			{
-				Camera.main.camera.fieldOfView = initFOV - 20;
+				Camera.main.fieldOfView = initFOV - 20;
 			}
         }
 
@@ -280,7 +280,7 @@ public class Weapon : MonoBehaviour
                 if (BulletPrefab) //A prefab is required for this condition
                 {
                     GameObject bul = (GameObject)Instantiate(BulletPrefab, newBulletSpawnPos, newBulletSpawnRot);
-					bul.transform.rigidbody.AddForce(bul.transform.forward * launchForce, ForceMode.Impulse);
+					bul.rigidbody.AddForce(bul.transform.forward * launchForce, ForceMode.Impulse);
 
 					//Explosive 
 					if (bul.GetComponent<Explosive>())
@@ -335,7 +335,7 @@ public class Weapon : MonoBehaviour
     {
         if (target)
         {
-            lockGuiNoise = new Vector3((float)Random.Range(0, 4), (float)Random.Range(0, 2), (float)Random.Range(0, 2));
+            lockGuiNoise = new Vector3(Random.Range(0, 4), Random.Range(0, 2), Random.Range(0, 2));
         }
 
         yield return new WaitForSeconds(Random.Range(0, 3) * 0.1f); // wait for a sec
@@ -354,7 +354,7 @@ public class Weapon : MonoBehaviour
         {
             if (Vector3.Dot(transform.forward, target.transform.position - transform.position) > 0) //Current forward of the vector minus th eprevious (target) if
             {
-                Vector3 screenPos = Camera.main.camera.WorldToScreenPoint(target.transform.position); //for the target lock image screen point
+                Vector3 screenPos = Camera.main.WorldToScreenPoint(target.transform.position); //for the target lock image screen point
 
                 Rect screenRect = new Rect(0f, 0f, Screen.width, Screen.height); //locked onto screen
                 if (screenRect.Contains(screenPos))

@@ -146,7 +146,7 @@ public class handleinput : MonoBehaviour {
 		settings.set("accel",val.Split('-')[0]);
 		byte x=byte.Parse(val.Split('-')[1]);
 		getactivable(x).SetActive(false);
-		getactivable(((byte)(x+1))).SetActive(true);
+		getactivable((byte)(x+1)).SetActive(true);
 	}
 	public void Loadparklevel(string level){
 		loadparklevel.load(level,getactivable(5).activeSelf?0:1);

@@ -36,7 +36,6 @@ public class testai:MonoBehaviour {
 			durum=arabadurum.gerivites;
 		}
 		var tekererrot=0f;
-		bool daliyo=false;
 		switch (durum) {
 		case arabadurum.normal:		
 			if(target!=null){				

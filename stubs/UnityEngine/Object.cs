@@ -271,7 +271,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return _gameObject.renderer; } }
 		public Collider collider { get { return _gameObject.collider; } }
 		public AudioSource audio { get { return _gameObject.audio; } }
-		public Camera camera { get { return _gameObject.camera; } }
 		public HingeJoint hingeJoint { get { return _gameObject.hingeJoint; } }
 	}
 
